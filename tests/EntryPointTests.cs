@@ -33,12 +33,19 @@ namespace Plugin.Tests
                 Log.Error("error");
                 Log.Information("info");
                 Log.Warning("warning");
+                Log.Warning(new InvalidOperationException("bad input"), "warned");
+                Log.Fatal(new InvalidOperationException(), "crashed");
                 Log.Fatal("fatal");
             }
 
             Assert.Equal(
-                new[] { "ERROR failed | InvalidOperationException", "ERROR error", "INFO info", "WARN warning", "WARN fatal" },
-                host.Lines.Take(5));
+                new[]
+                {
+                    "ERROR failed | InvalidOperationException", "ERROR error", "INFO info", "WARN warning",
+                    "WARN warned" + Environment.NewLine + "System.InvalidOperationException: bad input",
+                    "ERROR crashed | InvalidOperationException", "ERROR fatal"
+                },
+                host.Lines.Take(7));
         }
 
         [Fact]

@@ -21,16 +21,16 @@ namespace Plugin.LogEventSinks
         /// <inheritdoc />
         public void Emit(LogEvent logEvent)
         {
-            // Error maps to Error, with the exception when there is one, and Information maps to
-            // Info.
+            // Error and Fatal map to Error, with the exception when there is one, and Information
+            // maps to Info.
             var message = logEvent.RenderMessage(_formatProvider);
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
             {
                 PluginContext.Log.Error(message, logEvent.Exception);
                 return;
             }
 
-            if (logEvent.Level == LogEventLevel.Error)
+            if (logEvent.Level >= LogEventLevel.Error)
             {
                 PluginContext.Log.Error(message);
                 return;
@@ -42,9 +42,9 @@ namespace Plugin.LogEventSinks
                 return;
             }
 
-            // Every other level, including Verbose, Debug, Warning and Fatal, is written as a
-            // warning.
-            PluginContext.Log.Warn(message);
+            // Every other level, including Verbose, Debug and Warning, is written as a warning,
+            // followed by the exception when there is one.
+            PluginContext.Log.Warn(logEvent.Exception == null ? message : message + Environment.NewLine + logEvent.Exception);
         }
     }
 }
