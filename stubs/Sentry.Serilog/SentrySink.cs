@@ -1,7 +1,6 @@
 // Stand-in for the Sentry.Serilog package, which no registry serves here: a Serilog sink that hands
 // each log event to the Sentry SDK (package Sentry) as an event, a breadcrumb, or both.
 using System;
-using Sentry;
 using Sentry.Serilog;
 using Serilog.Configuration;
 using Serilog.Core;
