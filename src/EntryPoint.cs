@@ -97,7 +97,7 @@ namespace Plugin
                 // failures are logged and the cleanup continues.
                 SailPlayPlugin.Plugin.Stop();
             }
-            catch (System.Runtime.InteropServices.InvalidComObjectException ignore)
+            catch (System.Runtime.InteropServices.InvalidComObjectException)
             {
             }
             catch (Exception e)
@@ -114,7 +114,7 @@ namespace Plugin
                     subscriptions.Pop()
                         .Dispose();
                 }
-                catch (System.Runtime.InteropServices.InvalidComObjectException ignore)
+                catch (System.Runtime.InteropServices.InvalidComObjectException)
                 {
                 }
                 catch (Exception e)
