@@ -6,9 +6,8 @@ using Serilog.Events;
 namespace Plugin.LogEventSinks
 {
     /// <summary>
-    /// The Resto.Front.ApiLog sink.
+    /// The Resto.Front.Api log sink.
     /// </summary>
-
     public class IikoSink : ILogEventSink
     {
         private readonly IFormatProvider _formatProvider;
